@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using UdpPeer;
 using UnityEngine;
-using UnityEngine.Events;
 
 
 namespace MelraTro

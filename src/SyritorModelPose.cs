@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using System.Net;
 using System.Diagnostics;
 
@@ -754,7 +753,7 @@ namespace MelraTro {
                     frameProperties.skeletonTemplate = SyritorSkeletonName.u3dSkeletonTemplate[m_Unity3d_SkeletonTemplate];
                 }
                 frameProperties.prototolVersion = (int)data.local_KHS53PosAttitude_managed.hdr.protocolVersion;
-                frameProperties.frameNumber = (int)data.local_KHS53PosAttitude_managed.hdr.frameNumber;
+                frameProperties.frameNumber = data.local_KHS53PosAttitude_managed.hdr.frameNumber;
 
                 uint tempVersion = data.local_KHS53PosAttitude_managed.sdkVersion;
 

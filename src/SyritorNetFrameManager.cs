@@ -253,7 +253,10 @@ namespace MelraTro
         /// </summary>
         public void MakeAllActorOnFloor()
         {
-
+            foreach (var player in FH_FullBodyPlayerList)
+            {
+                player.locationAdjust.keepActorOnFloor.calculateBias();
+            }
         }
 
         /// <summary>
@@ -264,7 +267,12 @@ namespace MelraTro
         /// <param name="z"></param>
         public void SetAdditionRot(float x, float y, float z)
         {
-
+            foreach (var player in FH_FullBodyPlayerList)
+            {
+                player.rotationAdjust.bodyX = (int)x;
+                player.rotationAdjust.bodyY = (int)y;
+                player.rotationAdjust.bodyZ = (int)z;
+            }
         }
 
         /// <summary>
