@@ -50,12 +50,12 @@ public class cameraCtl : MonoBehaviour
 
         if (Input.GetKey(KeyCode.A))
         {
-            cameraObject.transform.Translate(new Vector3(-0.25f, 0, 0 * Time.deltaTime));
+            cameraObject.transform.Translate(new Vector3(-0.25f * Time.deltaTime, 0, 0));
         }
 
         if (Input.GetKey(KeyCode.D))
         {
-            cameraObject.transform.Translate(new Vector3(0.25f, 0, 0 * Time.deltaTime));
+            cameraObject.transform.Translate(new Vector3(0.25f * Time.deltaTime, 0, 0));
         }
 
 

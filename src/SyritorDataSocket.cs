@@ -55,6 +55,9 @@ namespace MelraTro
         [HideInInspector]
         public ActorFrameData actorFrameData = new ActorFrameData();
 
+        // Guards actorFrameData and dataPending between the receive thread and Update
+        protected readonly object frameLock = new object();
+
         /// <summary>
         /// Serializable so the inspector can show this nested block inside the component.
         /// </summary>
@@ -93,7 +96,7 @@ namespace MelraTro
         /// </summary>
         public void copyData(ActorFrameData data)
         {
-            lock (actorFrameData)
+            lock (frameLock)
             {
                 actorFrameData = data;
                 dataPending = true;

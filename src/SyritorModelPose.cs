@@ -286,7 +286,7 @@ namespace MelraTro {
             // 记录祖父节点和根节点的初始角度
             while (myGodParent != null) {
 
-                myGodParent = myGodParent.transform.parent.gameObject;
+                myGodParent = myGodParent.transform.parent != null ? myGodParent.transform.parent.gameObject : gameObject;
                 if (null == myGodParent || myGodParent == gameObject) {
 
                     modelRootObject = myGodParent;
@@ -723,15 +723,16 @@ namespace MelraTro {
         /// applied.
         /// </summary>
         void Update() {
-            // 如果数据有效，则处理数据
-            if (dataPending == false) {
+            lock (frameLock) {
+                // 如果数据有效，则处理数据
+                if (dataPending == false) {
 
-                return;
+                    return;
+                }
+
+                ApplyBoneTransRot(ref actorFrameData);
+                dataPending = false;
             }
-
-            ApplyBoneTransRot(ref actorFrameData);
-            dataPending = false;
-
         }
 
         override public void ApplyBoneTransRot(ref ActorFrameData data) {
@@ -1173,20 +1174,20 @@ namespace MelraTro {
             else {
 
                 // exactly, it matches the bone name
-                if (father.name.Equals(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.Contains("ik") == false)) {
+                if (father.name.Equals(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.IndexOf("ik", System.StringComparison.OrdinalIgnoreCase) < 0)) {
                     go = father;
                     return father;
 
                 }
 
                 // when the bone name end with the bone name, it matches the bone name, but not perfectly
-                if (father.name.EndsWith(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.Contains("ik") == false)) {
+                if (father.name.EndsWith(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.IndexOf("ik", System.StringComparison.OrdinalIgnoreCase) < 0)) {
                     go = father;
                     return father;
                 }
 
                 // when the bone name start with the bone name, it matches the bone name, but not perfectly
-                if (father.name.StartsWith(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.Contains("ik") == false)) {
+                if (father.name.StartsWith(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.IndexOf("ik", System.StringComparison.OrdinalIgnoreCase) < 0)) {
                     go = father;
                     return father;
                 }

@@ -130,7 +130,10 @@ namespace MelraTro
         {
             // Casting through object moves the type check to run time. Anything that is not a
             // SyritorModelPose throws InvalidCastException here.
-            FH_FullBodyPlayerList.Add((SyritorModelPose)(object)obj);
+            lock (FH_FullBodyPlayerList)
+            {
+                FH_FullBodyPlayerList.Add((SyritorModelPose)(object)obj);
+            }
         }
 
 
@@ -178,14 +181,13 @@ namespace MelraTro
         /// </summary>
         void mcReceiveMotionVenusSDKData()
         {
-            // One instance is reused, and handleMotionVenusSDK is called on it for every frame
-            // before dispatch.
-            ActorFrameData lastFrameData = new ActorFrameData();
             while (true)
             {
                 byte[] actorName= new byte[1];
                 if (MotionVenusSDK_isNewFramePending(actorName) == true)
                 {
+                    // A new instance for every frame, as the models keep the one they are handed.
+                    ActorFrameData lastFrameData = new ActorFrameData();
 
                     // Sized to the marshaled Pack=1 struct so bytesToStruct accepts it.
                     byte[] pKHS53PosAttitude= new byte[Marshal.SizeOf(typeof(_KHS53PosAttitude_managed))];
@@ -193,7 +195,12 @@ namespace MelraTro
                     _KHS53PosAttitude_managed pKHS53PosAttitude_managed = (_KHS53PosAttitude_managed)bytesToStruct(pKHS53PosAttitude, typeof(_KHS53PosAttitude_managed));
 
                     lastFrameData.handleMotionVenusSDK(ref pKHS53PosAttitude_managed);
-                    foreach (var player in FH_FullBodyPlayerList)
+                    SyritorModelPose[] players;
+                    lock (FH_FullBodyPlayerList)
+                    {
+                        players = FH_FullBodyPlayerList.ToArray();
+                    }
+                    foreach (var player in players)
                     {
                         if (player != null)
                         {

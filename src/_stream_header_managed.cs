@@ -58,7 +58,6 @@ namespace MelraTro
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
         public byte[] idColorRGB;
 
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
         public byte isContainSkeletonEulerBias;
 
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]

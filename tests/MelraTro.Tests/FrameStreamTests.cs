@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using MelraTro;
 using MelraTro.CaptureSender;
@@ -52,6 +53,23 @@ public class FrameStreamTests
                 // The length byte says 70; the name matches on the 64 bytes that the frame holds.
                 Send(capturePc, "AvatarName=" + ActorName + "BBBBBB frameNumber=44");
                 Assert.True(Arrives(model));
+                // Another actor's frame leaves the one this model holds as it was.
+                Send(capturePc, "AvatarName=Actor2 frameNumber=45");
+                Thread.Sleep(300);
+                model.gameObject.SendMessage("Update");
+                Assert.Equal(44u, model.frameProperties.frameNumber);
+
+                SyritorModelPose added;
+                lock (typeof(SyritorModel).GetField("frameLock", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(model))
+                {
+                    // The receive thread waits in copyData, inside its pass over the models.
+                    Send(capturePc, "AvatarName=" + ActorName + " frameNumber=46");
+                    Thread.Sleep(300);
+                    added = StartModel(m => m.ActorName = ActorName);
+                }
+                Assert.True(Arrives(model));
+                Send(capturePc, "AvatarName=" + ActorName + " frameNumber=47");
+                Assert.True(Arrives(added));
             }
         }
         finally

@@ -17,6 +17,8 @@ public class ModelSetupTests
         helmet.transform.SetParent(model.transform, false);
         GameObject mixamoArm = new GameObject("LeftArm");
         mixamoArm.transform.SetParent(model.transform, false);
+        GameObject ikHelper = new GameObject("RightArmIK");
+        ikHelper.transform.SetParent(model.transform, false);
         model.skeletonObjects[(int)Head] = helmet;
 
         model.FindAllSkeletons();

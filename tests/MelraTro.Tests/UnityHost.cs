@@ -7,8 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One collection, so test classes run one at a time: no model is registered while the receive
-/// thread dispatches a frame.
+/// One collection, so test classes run one at a time: they share the manager and port 5001.
 /// </summary>
 [CollectionDefinition("Unity host")]
 public class UnityHostCollection : ICollectionFixture<ManagerShutdown>
