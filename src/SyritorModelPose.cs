@@ -99,8 +99,8 @@ namespace MelraTro {
         public bool isValid { get; private set; }
 
         // 特殊姿态转T形姿态时需要用到
-        List<Quaternion> orignalRots = new List<Quaternion>();
-        List<Quaternion> orignalParentRots = new List<Quaternion>();
+        List<Quaternion> originalRots = new List<Quaternion>();
+        List<Quaternion> originalParentRots = new List<Quaternion>();
 
 
 
@@ -282,16 +282,16 @@ namespace MelraTro {
 
 
             // 找到祖父节点
-            GameObject myGodParent = skeletonObjects[0];
+            GameObject ancestor = skeletonObjects[0];
             // 记录祖父节点和根节点的初始角度
-            while (myGodParent != null) {
+            while (ancestor != null) {
 
-                myGodParent = myGodParent.transform.parent != null ? myGodParent.transform.parent.gameObject : gameObject;
-                if (null == myGodParent || myGodParent == gameObject) {
+                ancestor = ancestor.transform.parent != null ? ancestor.transform.parent.gameObject : gameObject;
+                if (null == ancestor || ancestor == gameObject) {
 
-                    modelRootObject = myGodParent;
+                    modelRootObject = ancestor;
                     // 将祖父节点的轴向复位
-                    modelRootRot = myGodParent.transform.localRotation;
+                    modelRootRot = ancestor.transform.localRotation;
 
                     Vector3 Degree = modelRootRot.eulerAngles;
                     rotationAdjust.bodyX = (int)Degree.x;
@@ -299,7 +299,7 @@ namespace MelraTro {
                     rotationAdjust.bodyZ = (int)Degree.z;
                     
                     //模型姿态清零
-                    myGodParent.transform.localRotation = Quaternion.identity;
+                    ancestor.transform.localRotation = Quaternion.identity;
 
                     break;
 
@@ -310,7 +310,7 @@ namespace MelraTro {
 
             // 修正模型初始至T形
             // 计算T形时需要旋转骨骼，修改的是骨骼，因此需要再次计算骨骼的初始旋转矩阵。
-            CaluateOrignalRot();
+            CalculateOriginalRots();
 
             ChildAwake();
 
@@ -394,17 +394,17 @@ namespace MelraTro {
         /// </summary>
         public void CheckDupSkeleton() {
 
-            List<GameObject> skeletonTransformNames = new List<GameObject>();
+            List<GameObject> boundObjects = new List<GameObject>();
             for (int i = 0; i < SkeletonCount; i++) {
                 if (null != skeletonObjects[i]) {
-                    skeletonTransformNames.Add(skeletonObjects[i]);
+                    boundObjects.Add(skeletonObjects[i]);
                 }
             }
 
 
 
             Dictionary<GameObject, int> dic = new Dictionary<GameObject, int>();
-            skeletonTransformNames.ForEach(x =>
+            boundObjects.ForEach(x =>
             {
                 if (dic.ContainsKey(x)) {
                     dic[x] += 1;
@@ -520,7 +520,7 @@ namespace MelraTro {
         /**************重要功能变换函数开始********************/
         void ArmAPoseToTPose(ref ActorFrameData data) {
             // Rotates only the two upper arms by the header's armAddEuler, expressed in each arm's
-            // rest parent frame, to lift an A-pose model into T-pose. It needs orignalRots already
+            // rest parent frame, to lift an A-pose model into T-pose. It needs originalRots already
             // filled.
             UnityEngine.Debug.Log("ArmAPoseToTPose");
 
@@ -529,8 +529,8 @@ namespace MelraTro {
                 Transform curBoneObj = this.FindBone(BoneIndex);
                 if (curBoneObj) {
                     Quaternion locQat = new Quaternion(0f, 0f, 0f, 1f);
-                    Quaternion oriRot = orignalRots[(int)BoneIndex];
-                    Quaternion oriParentRot = orignalParentRots[(int)BoneIndex];
+                    Quaternion oriRot = originalRots[(int)BoneIndex];
+                    Quaternion oriParentRot = originalParentRots[(int)BoneIndex];
                     // A-Pose //
                     if (BoneIndex == LeftArmBoneIndex) {
                         locQat = new Quaternion(0f, 0f, 0f, 1f);
@@ -556,7 +556,7 @@ namespace MelraTro {
 
         /// <summary>
         /// Applies the inspector thumb angles to both thumbs in the rest parent frame. Like
-        /// ArmAPoseToTPose, it needs orignalRots already filled.
+        /// ArmAPoseToTPose, it needs originalRots already filled.
         /// </summary>
         void AddFigureAngle() {
             UnityEngine.Debug.Log("AddFigureAngle");
@@ -565,8 +565,8 @@ namespace MelraTro {
                 Transform curBoneObj = this.FindBone(BoneIndex);
                 if (curBoneObj) {
                     Quaternion locQat = new Quaternion(0f, 0f, 0f, 1f);
-                    Quaternion oriRot = orignalRots[(int)BoneIndex];
-                    Quaternion oriParentRot = orignalParentRots[(int)BoneIndex];
+                    Quaternion oriRot = originalRots[(int)BoneIndex];
+                    Quaternion oriParentRot = originalParentRots[(int)BoneIndex];
                     // A-Pose //
                     if (BoneIndex == LeftThumbBoneIndex) {
                         locQat = new Quaternion(0f, 0f, 0f, 1f);
@@ -596,10 +596,10 @@ namespace MelraTro {
         /// local rotations up to the component's own object. Both lists are rebuilt from empty and
         /// always end with SkeletonCount entries.
         /// </summary>
-        void CaluateOrignalRot() {
+        void CalculateOriginalRots() {
 
-            orignalRots.Clear();
-            orignalParentRots.Clear();
+            originalRots.Clear();
+            originalParentRots.Clear();
             String xyzStr = "Ori EulerAngle:\r\n";
 
 
@@ -648,7 +648,7 @@ namespace MelraTro {
                 }
 
 
-                orignalRots.Add(curSkeletonTransform == null ? Quaternion.identity : curSkeletonTransform.localRotation);
+                originalRots.Add(curSkeletonTransform == null ? Quaternion.identity : curSkeletonTransform.localRotation);
 
             }
 
@@ -661,7 +661,7 @@ namespace MelraTro {
                 Quaternion tr = Quaternion.identity;
                 // 为空默认值为0
                 if (curSkeletonTransform == null) {
-                    orignalParentRots.Add(Quaternion.identity);
+                    originalParentRots.Add(Quaternion.identity);
                 }
                 else {
                     // 根据坐标系变换的位置
@@ -678,7 +678,7 @@ namespace MelraTro {
                             break;
                         }
                     }
-                    orignalParentRots.Add(tr);
+                    originalParentRots.Add(tr);
                 }
             }
         }
@@ -746,12 +746,12 @@ namespace MelraTro {
                 frameProperties.serverPort = data.local_KHS53PosAttitude_managed.remotePort;
 
                 //获取模板类型
-                int m_Unity3d_SkeletonTemplate = (int)data.local_KHS53PosAttitude_managed.hdr.unity3D_SkeletonTemplate;
+                int templateIndex = (int)data.local_KHS53PosAttitude_managed.hdr.unity3D_SkeletonTemplate;
                 // The template index from the frame is range-checked before lookup. Out-of-range
                 // values leave the previous template name shown.
-                if (m_Unity3d_SkeletonTemplate < SyritorSkeletonName.u3dSkeletonTemplate.Length) {
+                if (templateIndex < SyritorSkeletonName.u3dSkeletonTemplate.Length) {
                     //模板内容：“Adobe Mixamo”，“SteamVR/Needle/FinalIK/Cat/CMU/Reallusion iClone”
-                    frameProperties.skeletonTemplate = SyritorSkeletonName.u3dSkeletonTemplate[m_Unity3d_SkeletonTemplate];
+                    frameProperties.skeletonTemplate = SyritorSkeletonName.u3dSkeletonTemplate[templateIndex];
                 }
                 frameProperties.prototolVersion = (int)data.local_KHS53PosAttitude_managed.hdr.protocolVersion;
                 frameProperties.frameNumber = data.local_KHS53PosAttitude_managed.hdr.frameNumber;
@@ -786,7 +786,7 @@ namespace MelraTro {
                             // 抛弃armAddEuler的偏置
                             InitNameAndBoneWithoutAdd(ref data, data.leftHandThumbAddEuler, data.rightHandThumbAddEuler);
 
-                            CaluateOrignalRot();
+                            CalculateOriginalRots();
                             // The thumb offsets are zeroed so that the inspector shows no thumb
                             // correction is in effect for this template.
                             rotationAdjust.thumbX = 0;
@@ -803,7 +803,7 @@ namespace MelraTro {
 
                             ArmAPoseToTPose(ref data);
 
-                            CaluateOrignalRot();
+                            CalculateOriginalRots();
 
                             rotationAdjust.thumbX = 0;
                             rotationAdjust.thumbY = 0;
@@ -816,9 +816,9 @@ namespace MelraTro {
                             // correction uses the already-straightened arm chain. The second
                             // recapture then makes the opened thumb part of the rest pose.
                             ArmAPoseToTPose(ref data);
-                            CaluateOrignalRot();
+                            CalculateOriginalRots();
                             AddFigureAngle();
-                            CaluateOrignalRot();
+                            CalculateOriginalRots();
                             break;
 
                         case SyritorSkeletonName.U3D_Skeleton_Template_TypeDef.U3D_SKELETON_TEMPLATE_T_POSE_THUMBOPEN:
@@ -826,7 +826,7 @@ namespace MelraTro {
                             // Only the thumb is corrected for this template; the arms are already
                             // in T-pose.
                             AddFigureAngle();
-                            CaluateOrignalRot();
+                            CalculateOriginalRots();
                             break;
 
                         case SyritorSkeletonName.U3D_Skeleton_Template_TypeDef.U3D_SKELETON_TEMPLATE_T_POSE:
@@ -849,7 +849,7 @@ namespace MelraTro {
                 if (!isOriginSkeletonAngleCalculated) {
 
 
-                    CaluateOrignalRot();
+                    CalculateOriginalRots();
 
                     isOriginSkeletonAngleCalculated = true;
                 }
@@ -864,8 +864,8 @@ namespace MelraTro {
 
                     // Scales the whole model so that a remote hip height of 0.952 m gives a scale
                     // of 1. For example, a hip height of 0.476 gives a scale of 0.5.
-                    float Scalee = data.hipHeight / 0.952f;
-                    gameObject.transform.localScale = new Vector3(Scalee, Scalee, Scalee);
+                    float scale = data.hipHeight / 0.952f;
+                    gameObject.transform.localScale = new Vector3(scale, scale, scale);
                 }
             }
 
@@ -896,19 +896,17 @@ namespace MelraTro {
                 quatRot[2] = locQat.y;
                 quatRot[3] = locQat.z;
                     
-                // input
-                float[] Input = new float[3];
-                Input[0] = tempPos.x;
-                Input[1] = tempPos.y;
-                Input[2] = tempPos.z;
-                // host
-                float[] Host = new float[3];
-                Host[0] = 0;
-                Host[1] = 0;
-                Host[2] = 0;
+                float[] hipPosition = new float[3];
+                hipPosition[0] = tempPos.x;
+                hipPosition[1] = tempPos.y;
+                hipPosition[2] = tempPos.z;
+                float[] origin = new float[3];
+                origin[0] = 0;
+                origin[1] = 0;
+                origin[2] = 0;
 
                 float[] position = new float[3];
-                position = PointRotWithQuat(quatRot, Host, Input);
+                position = PointRotWithQuat(quatRot, origin, hipPosition);
                 // 转换结束
 
                 tempPos.Set(
@@ -1006,13 +1004,13 @@ namespace MelraTro {
                     // one without the other makes the body turn the opposite way from its travel.
                     Quaternion loc = new Quaternion(locQat.x, -locQat.z, locQat.y, locQat.w);
                     // 初始化旋转矩阵
-                    Quaternion oriRot = orignalRots[(int)BoneIndex];
-                    Quaternion oriParentRot = orignalParentRots[(int)BoneIndex];
+                    Quaternion oriRot = originalRots[(int)BoneIndex];
+                    Quaternion oriParentRot = originalParentRots[(int)BoneIndex];
 
                     // Conjugates the capture rotation by the bone's original parent-chain
                     // rotation. This expresses it in the bone's own rest frame, then applies it on
                     // top of the rest rotation. With an identity capture quaternion, the bone
-                    // returns exactly to orignalRots.
+                    // returns exactly to originalRots.
                     Quaternion rot = Quaternion.Inverse(oriParentRot) * loc * oriParentRot * oriRot;
 
                     applyToBone.localRotation = rot;
@@ -1236,11 +1234,11 @@ namespace MelraTro {
         }
 
         /// <summary>
-        /// Rotates the point intialLoc by the 3×3 matrix built from q_wxyz, then adds pos: result =
+        /// Rotates the point initialLoc by the 3×3 matrix built from q_wxyz, then adds pos: result =
         /// R·v + pos. The caller passes pos = (0,0,0), so the result is a pure rotation about the
         /// origin. With q = [1,0,0,0] the result equals the input.
         /// </summary>
-        float[] PointRotWithQuat(float[] q_wxyz, float[] pos, float[] intialLoc) {
+        float[] PointRotWithQuat(float[] q_wxyz, float[] pos, float[] initialLoc) {
             float[] curLoc = new float[3];
             float[] quatMat = new float[9];
 
@@ -1252,7 +1250,7 @@ namespace MelraTro {
                 for (i = 0; i < 3; i++) {
                     // Row-major product: row j is read from indices j*3..j*3+2. This must match
                     // the layout QToMatrix2 writes.
-                    curLoc[j] += quatMat[j * 3 + i] * intialLoc[i];
+                    curLoc[j] += quatMat[j * 3 + i] * initialLoc[i];
                 }
 
                 curLoc[j] += pos[j];
