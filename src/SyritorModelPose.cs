@@ -11,15 +11,16 @@ namespace MelraTro {
     public class SyritorModelPose : SyritorModel {
 
         // 骨骼数量
-        const int SkeletonCount = 53;
+        const int SkeletonCount = (int)SyritorSkeletonName.kinemHumanSkeleton53Index.NumOfBones;
 
         // 特殊骨骼索引
-        const uint LeftArmBoneIndex = 27;
-        const uint RightArmBoneIndex = 8;
-        const uint LeftThumbBoneIndex = 30;
-        const uint RightThumbBoneIndex = 11;
-        const int LeftToeBoneIndex = 52;
-        const int RightToeBoneIndex = 48;
+        const int HipsBoneIndex = (int)SyritorSkeletonName.kinemHumanSkeleton53Index.Hips;
+        const uint LeftArmBoneIndex = (uint)SyritorSkeletonName.kinemHumanSkeleton53Index.LeftArm;
+        const uint RightArmBoneIndex = (uint)SyritorSkeletonName.kinemHumanSkeleton53Index.RightArm;
+        const uint LeftThumbBoneIndex = (uint)SyritorSkeletonName.kinemHumanSkeleton53Index.LeftHandThumb1;
+        const uint RightThumbBoneIndex = (uint)SyritorSkeletonName.kinemHumanSkeleton53Index.RightHandThumb1;
+        const int LeftToeBoneIndex = (int)SyritorSkeletonName.kinemHumanSkeleton53Index.LeftToeBase;
+        const int RightToeBoneIndex = (int)SyritorSkeletonName.kinemHumanSkeleton53Index.RightToeBase;
 
         #region 自动IK 模块
 
@@ -275,14 +276,14 @@ namespace MelraTro {
 
 
             // 寻找第一个骨骼：骨盆
-            if (FindBone(0) == null) {
+            if (FindBone(HipsBoneIndex) == null) {
                 UnityEngine.Debug.LogError("Please bind skeletons in inspector panel.");
                 return;
             }
 
 
             // 找到祖父节点
-            GameObject ancestor = skeletonObjects[0];
+            GameObject ancestor = skeletonObjects[HipsBoneIndex];
             // 记录祖父节点和根节点的初始角度
             while (ancestor != null) {
 
@@ -352,7 +353,7 @@ namespace MelraTro {
 
 
                 //绑定骨骼点不应为空！
-                if (BoneIndex != 0 && skeletonTransforms[BoneIndex] != null) {
+                if (BoneIndex != HipsBoneIndex && skeletonTransforms[BoneIndex] != null) {
 
 
                     // 骨骼姿态修正
@@ -871,16 +872,16 @@ namespace MelraTro {
 
 
             // 第一块骨骼为hips，骨盆
-            Transform curBoneObj = FindBone(0);
+            Transform curBoneObj = FindBone(HipsBoneIndex);
             if (curBoneObj) {
 
                 Vector3 tempPos;
                 tempPos = new Vector3(0f, 0f, 0f);
                 // Capture position axes are remapped to Unity as (-x, z, -y), so capture Z (up)
                 // becomes Unity Y.
-                tempPos.Set(-data.local_KHS53PosAttitude_managed.skeletons[0].position_meter[0],
-                  data.local_KHS53PosAttitude_managed.skeletons[0].position_meter[2],
-                  -data.local_KHS53PosAttitude_managed.skeletons[0].position_meter[1]);
+                tempPos.Set(-data.local_KHS53PosAttitude_managed.skeletons[HipsBoneIndex].position_meter[0],
+                  data.local_KHS53PosAttitude_managed.skeletons[HipsBoneIndex].position_meter[2],
+                  -data.local_KHS53PosAttitude_managed.skeletons[HipsBoneIndex].position_meter[1]);
 
                 // 设置tempPos矩阵
                 // 组队转换公式
@@ -1016,7 +1017,7 @@ namespace MelraTro {
                     applyToBone.localRotation = rot;
 
                     //获取Root骨骼，设置转动
-                    if (BoneIndex == 0) {
+                    if (BoneIndex == HipsBoneIndex) {
 
                         Quaternion locQat2 = new Quaternion(0f, 0f, 0f, 1f);
                         locQat2.eulerAngles = new Vector3((float)rotationAdjust.bodyX, (float)rotationAdjust.bodyY, (float)rotationAdjust.bodyZ);
@@ -1093,10 +1094,10 @@ namespace MelraTro {
         /// </summary>
         void humanIkControlProcess() {
 
-            Transform curBone = FindBone(0);
+            Transform curBone = FindBone(HipsBoneIndex);
 
             if (humanIKController.hip == null) {
-                int BoneIndex = 0;
+                int BoneIndex = HipsBoneIndex;
                 if (skeletonObjects[BoneIndex] != null) {
                     humanIKController.hip = skeletonObjects[BoneIndex];
                 }

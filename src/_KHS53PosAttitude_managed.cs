@@ -12,10 +12,7 @@ namespace MelraTro
         // header of stream frame
         public _stream_header_managed hdr;
 
-        /// <summary>
-        /// 53 equals kinemHumanSkeleton53Index.NumOfBones.
-        /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 53)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)SyritorSkeletonName.kinemHumanSkeleton53Index.NumOfBones)]
         public _SingleSkeleton_managed[] skeletons;
 
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
