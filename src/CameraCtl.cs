@@ -4,11 +4,6 @@ public class cameraCtl : MonoBehaviour
 {
     GameObject cameraObject;
 
-    float x1;
-    float x2;
-    float x3;
-    float x4;
-
     void Start()
     {
         cameraObject = this.gameObject;

@@ -244,11 +244,9 @@ namespace MelraTro {
         // 检查Actor名称是否设置
         int CheckCondition() {
 
-            int index = -1;
-            
             if (ActorName.Length == 0) {
                 UnityEngine.Debug.LogError("ActorName not specified!");
-                return index;
+                return -1;
             }
             else {
                 return 0;
@@ -342,7 +340,7 @@ namespace MelraTro {
             for (int BoneIndex = 0; BoneIndex < SkeletonCount; BoneIndex++) {
 
 
-                RxStr += SyritorSkeletonName.kinemHumanSkeleton53[BoneIndex].ToString();
+                RxStr += SyritorSkeletonName.kinemHumanSkeleton53[BoneIndex];
                 RxStr += ",";
                 RxStr += data.local_KHS53PosAttitude_managed.skeletons[BoneIndex].euler_biasDegree[0].ToString();
                 RxStr += ",";
@@ -362,7 +360,7 @@ namespace MelraTro {
                                                         data.local_KHS53PosAttitude_managed.skeletons[BoneIndex].euler_biasDegree[2]);
 
                     Quaternion locQat = new Quaternion(0f, 0f, 0f, 1f);
-                    locQat.eulerAngles = new Vector3(bias.x, bias.y, bias.z);
+                    locQat.eulerAngles = bias;
                     // 获取运动应用的骨骼
                     Transform applyToBone = FindBone((uint)BoneIndex);
                     // The inverse is applied on the left, so the bias is removed in the parent's
@@ -534,18 +532,14 @@ namespace MelraTro {
                     Quaternion oriParentRot = originalParentRots[(int)BoneIndex];
                     // A-Pose //
                     if (BoneIndex == LeftArmBoneIndex) {
-                        locQat = new Quaternion(0f, 0f, 0f, 1f);
                         locQat.eulerAngles = new Vector3(data.local_KHS53PosAttitude_managed.hdr.armAddEuler[0], data.local_KHS53PosAttitude_managed.hdr.armAddEuler[1], data.local_KHS53PosAttitude_managed.hdr.armAddEuler[2]);
-                        locQat = locQat * Quaternion.identity;
                         {
                             Quaternion rot = Quaternion.Inverse(oriParentRot) * locQat * oriParentRot * oriRot;
                             curBoneObj.localRotation = rot;
                         }
                     } else if (BoneIndex == RightArmBoneIndex) {
-                        locQat = new Quaternion(0f, 0f, 0f, 1f);
                         // The right arm mirrors the left by negating Z.
                         locQat.eulerAngles = new Vector3(data.local_KHS53PosAttitude_managed.hdr.armAddEuler[0], data.local_KHS53PosAttitude_managed.hdr.armAddEuler[1], -data.local_KHS53PosAttitude_managed.hdr.armAddEuler[2]);
-                        locQat = locQat * Quaternion.identity;
                         {
                             Quaternion rot = Quaternion.Inverse(oriParentRot) * locQat * oriParentRot * oriRot;
                             curBoneObj.localRotation = rot;
@@ -570,19 +564,15 @@ namespace MelraTro {
                     Quaternion oriParentRot = originalParentRots[(int)BoneIndex];
                     // A-Pose //
                     if (BoneIndex == LeftThumbBoneIndex) {
-                        locQat = new Quaternion(0f, 0f, 0f, 1f);
-                        locQat.eulerAngles = new Vector3((float)rotationAdjust.thumbX, (float)rotationAdjust.thumbY, (float)rotationAdjust.thumbZ);
-                        locQat = locQat * Quaternion.identity;
+                        locQat.eulerAngles = new Vector3(rotationAdjust.thumbX, rotationAdjust.thumbY, rotationAdjust.thumbZ);
                         {
                             Quaternion rot = Quaternion.Inverse(oriParentRot) * locQat * oriParentRot * oriRot;
                             curBoneObj.localRotation = rot;
                         }
                     } else if (BoneIndex == RightThumbBoneIndex) {
-                        locQat = new Quaternion(0f, 0f, 0f, 1f);
                         // The right thumb mirrors the left by negating Y and Z. X (bend) is
                         // shared.
-                        locQat.eulerAngles = new Vector3((float)rotationAdjust.thumbX, (float)-rotationAdjust.thumbY, (float)-rotationAdjust.thumbZ);
-                        locQat = locQat * Quaternion.identity;
+                        locQat.eulerAngles = new Vector3(rotationAdjust.thumbX, -rotationAdjust.thumbY, -rotationAdjust.thumbZ);
                         {
                             Quaternion rot = Quaternion.Inverse(oriParentRot) * locQat * oriParentRot * oriRot;
                             curBoneObj.localRotation = rot;
@@ -615,27 +605,25 @@ namespace MelraTro {
                     // 获取对应骨骼节点的欧拉角度
                     Vector3 oriloc = curSkeletonTransform.localRotation.eulerAngles;
 
-                    Vector3 oriConvert3 = new Vector3((float)oriloc.x, (float)oriloc.y, (float)oriloc.z);
-
                     // Unbound bones are logged as 0,0,0 whether or not debug logging is on, though
                     // the text is printed only when it is on.
                     if (frameProperties.printDebugLog) {
-                        xyzStr += SyritorSkeletonName.kinemHumanSkeleton53[SkeletonIndex].ToString();
+                        xyzStr += SyritorSkeletonName.kinemHumanSkeleton53[SkeletonIndex];
                         xyzStr += ",";
 
-                        xyzStr += oriConvert3.x.ToString();
+                        xyzStr += oriloc.x.ToString();
                         xyzStr += ",";
 
-                        xyzStr += oriConvert3.y.ToString();
+                        xyzStr += oriloc.y.ToString();
                         xyzStr += ",";
 
-                        xyzStr += oriConvert3.z.ToString();
+                        xyzStr += oriloc.z.ToString();
                         xyzStr += "\r\n";
 
                     }
                 }
                 else {
-                    xyzStr += SyritorSkeletonName.kinemHumanSkeleton53[SkeletonIndex].ToString();
+                    xyzStr += SyritorSkeletonName.kinemHumanSkeleton53[SkeletonIndex];
                     xyzStr += ",";
 
                     xyzStr += "0";
@@ -747,14 +735,14 @@ namespace MelraTro {
                 frameProperties.serverPort = data.local_KHS53PosAttitude_managed.remotePort;
 
                 //获取模板类型
-                int templateIndex = (int)data.local_KHS53PosAttitude_managed.hdr.unity3D_SkeletonTemplate;
+                int templateIndex = data.local_KHS53PosAttitude_managed.hdr.unity3D_SkeletonTemplate;
                 // The template index from the frame is range-checked before lookup. Out-of-range
                 // values leave the previous template name shown.
                 if (templateIndex < SyritorSkeletonName.u3dSkeletonTemplate.Length) {
                     //模板内容：“Adobe Mixamo”，“SteamVR/Needle/FinalIK/Cat/CMU/Reallusion iClone”
                     frameProperties.skeletonTemplate = SyritorSkeletonName.u3dSkeletonTemplate[templateIndex];
                 }
-                frameProperties.prototolVersion = (int)data.local_KHS53PosAttitude_managed.hdr.protocolVersion;
+                frameProperties.prototolVersion = data.local_KHS53PosAttitude_managed.hdr.protocolVersion;
                 frameProperties.frameNumber = data.local_KHS53PosAttitude_managed.hdr.frameNumber;
 
                 uint tempVersion = data.local_KHS53PosAttitude_managed.sdkVersion;
@@ -859,7 +847,6 @@ namespace MelraTro {
 
             //为了和AE驱动的人体的比例一致，比例都缩放。
             // 缩放当前模型与人体身高的一致
-            GameObject gameObject = this.gameObject;
             if (gameObject != null) {
                 if (locationAdjust.useRemoteActorSkeletonLength) {
 
@@ -891,7 +878,7 @@ namespace MelraTro {
                 // The same body rotation used for the hips' orientation also rotates the hip
                 // position. This keeps travel direction aligned with facing. With bodyX/Y/Z all 0,
                 // the position passes through unchanged.
-                locQat.eulerAngles = new Vector3((float)rotationAdjust.bodyX, (float)rotationAdjust.bodyY, (float)rotationAdjust.bodyZ);
+                locQat.eulerAngles = new Vector3(rotationAdjust.bodyX, rotationAdjust.bodyY, rotationAdjust.bodyZ);
                 quatRot[0] = locQat.w;
                 quatRot[1] = locQat.x;
                 quatRot[2] = locQat.y;
@@ -906,8 +893,7 @@ namespace MelraTro {
                 origin[1] = 0;
                 origin[2] = 0;
 
-                float[] position = new float[3];
-                position = PointRotWithQuat(quatRot, origin, hipPosition);
+                float[] position = PointRotWithQuat(quatRot, origin, hipPosition);
                 // 转换结束
 
                 tempPos.Set(
@@ -943,8 +929,7 @@ namespace MelraTro {
                 //如果颜色识别器对象不为空的情况下，设置颜色
                 if (colorIdentifier.obj != null) {
 
-                    MeshRenderer templateRend;
-                    templateRend = colorIdentifier.obj.GetComponent<MeshRenderer>();
+                    MeshRenderer templateRend = colorIdentifier.obj.GetComponent<MeshRenderer>();
 
                     Color color = new Color();
                     color.r = data.local_KHS53PosAttitude_managed.hdr.idColorRGB[0];
@@ -1020,7 +1005,7 @@ namespace MelraTro {
                     if (BoneIndex == HipsBoneIndex) {
 
                         Quaternion locQat2 = new Quaternion(0f, 0f, 0f, 1f);
-                        locQat2.eulerAngles = new Vector3((float)rotationAdjust.bodyX, (float)rotationAdjust.bodyY, (float)rotationAdjust.bodyZ);
+                        locQat2.eulerAngles = new Vector3(rotationAdjust.bodyX, rotationAdjust.bodyY, rotationAdjust.bodyZ);
                         applyToBone.localRotation = locQat2 * applyToBone.localRotation;
                     }
 
@@ -1032,8 +1017,7 @@ namespace MelraTro {
 
         protected Transform FindBone(uint BoneIndex) {
 
-            Transform curBone = skeletonTransforms[BoneIndex];
-            return curBone;
+            return skeletonTransforms[BoneIndex];
         }
 
         // calc the foot step later
@@ -1163,7 +1147,6 @@ namespace MelraTro {
             // btw: some skeleton name for example mixamo's skeleton name should match completely
             if (fullMatch) {
                 if (father.name.Equals(boneName, System.StringComparison.CurrentCultureIgnoreCase)) {
-                    go = father;
                     return father;
                 }
             }
@@ -1174,20 +1157,17 @@ namespace MelraTro {
 
                 // exactly, it matches the bone name
                 if (father.name.Equals(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.IndexOf("ik", System.StringComparison.OrdinalIgnoreCase) < 0)) {
-                    go = father;
                     return father;
 
                 }
 
                 // when the bone name end with the bone name, it matches the bone name, but not perfectly
                 if (father.name.EndsWith(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.IndexOf("ik", System.StringComparison.OrdinalIgnoreCase) < 0)) {
-                    go = father;
                     return father;
                 }
 
                 // when the bone name start with the bone name, it matches the bone name, but not perfectly
                 if (father.name.StartsWith(boneName, System.StringComparison.CurrentCultureIgnoreCase) && (father.name.IndexOf("ik", System.StringComparison.OrdinalIgnoreCase) < 0)) {
-                    go = father;
                     return father;
                 }
             }
@@ -1241,9 +1221,7 @@ namespace MelraTro {
         /// </summary>
         float[] PointRotWithQuat(float[] q_wxyz, float[] pos, float[] initialLoc) {
             float[] curLoc = new float[3];
-            float[] quatMat = new float[9];
-
-            quatMat = this.QToMatrix2(q_wxyz);
+            float[] quatMat = this.QToMatrix2(q_wxyz);
 
             int i, j;
             for (j = 0; j < 3; j++) {

@@ -128,11 +128,10 @@ namespace MelraTro
         /// <param name="obj"></param>
         public void addModel(UnityEngine.Object obj)
         {
-            // Casting through object moves the type check to run time. Anything that is not a
-            // SyritorModelPose throws InvalidCastException here.
+            // Anything that is not a SyritorModelPose throws InvalidCastException here.
             lock (FH_FullBodyPlayerList)
             {
-                FH_FullBodyPlayerList.Add((SyritorModelPose)(object)obj);
+                FH_FullBodyPlayerList.Add((SyritorModelPose)obj);
             }
         }
 
@@ -149,11 +148,9 @@ namespace MelraTro
 
         void initRec()
         {
-            int nRst = -1;
-
             // Closing first releases a port the native library may still hold, so the listen below
             // can bind. A non-zero result is not treated as an error.
-            nRst = MotionVenusSDK_CloseUDPPort();
+            int nRst = MotionVenusSDK_CloseUDPPort();
             if (nRst == 0)
             {
                 Debug.Log("MotionVenusSDK_CloseUDPPort");
@@ -191,7 +188,7 @@ namespace MelraTro
 
                     // Sized to the marshaled Pack=1 struct so bytesToStruct accepts it.
                     byte[] pKHS53PosAttitude= new byte[Marshal.SizeOf(typeof(_KHS53PosAttitude_managed))];
-                    int nKHS53PosAttitude= MotionVenusSDK_GetSkeletonsFrame(actorName, pKHS53PosAttitude);
+                    MotionVenusSDK_GetSkeletonsFrame(actorName, pKHS53PosAttitude);
                     _KHS53PosAttitude_managed pKHS53PosAttitude_managed = (_KHS53PosAttitude_managed)bytesToStruct(pKHS53PosAttitude, typeof(_KHS53PosAttitude_managed));
 
                     lastFrameData.handleMotionVenusSDK(ref pKHS53PosAttitude_managed);
@@ -207,7 +204,7 @@ namespace MelraTro
                             byte[] avatarName = pKHS53PosAttitude_managed.hdr.AvatarName;
                             // AvatarNameLength is a byte (up to 255), but the buffer holds 64. For
                             // example, 80 is clamped to 64 so GetString stays in range.
-                            int avatarNameLength = Math.Min((int)pKHS53PosAttitude_managed.hdr.AvatarNameLength, avatarName.Length);
+                            int avatarNameLength = Math.Min(pKHS53PosAttitude_managed.hdr.AvatarNameLength, avatarName.Length);
                             string targetName = new ASCIIEncoding().GetString(avatarName, 0, avatarNameLength);
                             // Ordinal, case-sensitive match; a null ActorName never matches.
                             if (string.Equals(player.ActorName, targetName))
@@ -242,8 +239,7 @@ namespace MelraTro
             }
             if (motionVenusSDK_ConnectSuccess == true)
             {
-                int nRst = 0;
-                nRst = MotionVenusSDK_CloseUDPPort();
+                int nRst = MotionVenusSDK_CloseUDPPort();
                 if (nRst == 0)
                 {
                     Debug.Log("[SyritorNetFrameManager] MotionVenusSDK_CloseUDPPort return " + nRst);
